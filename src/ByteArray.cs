@@ -1,0 +1,445 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.IO;
+
+namespace InterMsg
+{
+    /// <summary>
+    /// A growable byte buffer with a single read cursor, position. Writes always append at the end
+    /// and ignore position. Reads advance position. The byte order applies to both reads and
+    /// writes, and big endian is the default.
+    /// </summary>
+    public class ByteArray
+    {
+        
+        /// <summary>
+        /// Public and replaced wholesale on every append and resize, so holding a reference to the
+        /// old array will not see later writes.
+        /// </summary>
+        public byte[] bytes;
+        public int position = 0;
+        private Endian _endian = Endian.BIG_ENDIAN;
+
+        public ByteArray()
+        {
+            this.bytes = new byte[0];
+        }
+
+        /// <summary>
+        /// Reading out of range returns 0 rather than throwing.
+        /// </summary>
+        public byte this[int index]
+        {
+            get
+            {
+                if (index >= 0 && index < this.length)
+                {
+                    return this.bytes[index];
+                }
+                else
+                {
+                    return 0;
+                }
+            }
+            set
+            {
+                // The length setter only shrinks. Setting it to index + 1 past the end leaves the
+                // array as it is, and the assignment then throws IndexOutOfRangeException. A
+                // negative index is silently ignored.
+                if (index >= this.length) { this.length = index + 1; }
+                if (index >= 0) { this.bytes[index] = value; }
+            }
+        }
+
+        /// <summary>
+        /// Wraps the caller's array without copying it, so later changes through either one are
+        /// seen by both. position starts at 0.
+        /// </summary>
+        public static implicit operator ByteArray(byte[] bytes)
+        {
+            ByteArray mo = new ByteArray();
+            mo.bytes = bytes;
+            return mo;
+        }
+
+        public int readShort()
+        {
+            // The argument is the byte count minus one, so 1 reads 2 bytes and 3 reads 4. On short
+            // data it returns 0 and leaves position unchanged.
+            return ReadData(1, ValueType.SHORT);
+        }
+
+        public int readInt()
+        {
+            return ReadData(3, ValueType.INT);
+        }
+        public int readByte()
+        {
+            return ReadData(0, ValueType.BYTE);
+        }
+
+        /// <summary>
+        /// Copies bytes starting at the cursor. A length of 0 or less means "everything that is
+        /// left".
+        /// </summary>
+        public void readBytes(out ByteArray _bytes, int length)
+        {
+            readBytes(out _bytes, 0, length);
+        }
+
+        public void readBytes(out ByteArray _bytes, int offset, int length)
+        {
+            // Both lines clamp the count so the copy never runs past the end of the buffer. For
+            // example, with length 10, position 8 and length 0 requested, 2 bytes are copied.
+            length = (length <= 0) ? this.length - this.position - offset : length;
+            length = (length + this.position + offset > this.length) ? this.length - offset - position : length;
+
+            byte[] temp = new byte[length];
+            while (length > 0)
+            {
+                byte item = bytes[this.position + offset];
+                temp[offset] = item;
+                offset++;
+                length--;
+            }
+            this.position += offset;
+            _bytes = temp;
+        }
+
+        /// <summary>
+        /// Decodes length bytes at the cursor with the named code page. For example, "utf-8" reads
+        /// multibyte text. The count is clamped to what remains.
+        /// </summary>
+        public string readMultiByte(int length, string charSet)
+        {
+            byte[] bytes = this.bytes;
+            length = (length + this.position > this.length) ? this.length - this.position : length;
+            // In little-endian mode the whole buffer is reordered in groups of four before
+            // decoding. This matches writeMultiByte, which reorders the encoded text the same way.
+            if (this._endian != Endian.BIG_ENDIAN) { bytes = EndianData(this.length, this.bytes); }
+            string value = System.Text.Encoding.GetEncoding(charSet).GetString(bytes, this.position, length);
+            this.position += length;
+            return value;
+        }
+
+        public uint readUnsignedShort()
+        {
+            return UReadData(1, ValueType.SHORT);
+        }
+
+        public uint readUnsignedInt()
+        {
+            return UReadData(3, ValueType.INT);
+        }
+
+        /// <summary>
+        /// Only the low 8 bits of num are kept.
+        /// </summary>
+        public void writeByte(int num)
+        {
+            byte[] temp = new byte[1];
+            temp[0] = (byte)num;
+            WriteData(temp, 1);
+        }
+        public void writeShort(int num)
+        {
+            // BitConverter yields bytes in the machine's own order, which is little endian on
+            // common .NET hosts. WriteData reorders them only when the buffer is not big endian.
+            WriteData(BitConverter.GetBytes((short)num), 2);
+        }
+
+        public void writeInt(int num)
+        {
+            WriteData(BitConverter.GetBytes(num), 4);
+        }
+
+        public void writeUnsignedInt(uint num)
+        {
+            WriteData(BitConverter.GetBytes(num), 4);
+        }
+
+        /// <summary>
+        /// Appends all of data. An offset skips that many leading bytes, and a length of 0 or less
+        /// means "to the end".
+        /// </summary>
+        public void writeBytes(ByteArray data)
+        {
+            writeBytes(data, 0, 0);
+        }
+
+        public void writeBytes(ByteArray data, int offset)
+        {
+            writeBytes(data, offset, 0);
+        }
+
+        public void writeBytes(ByteArray data, int offset, int length)
+        {
+            // Clamp so that offset + length stays within data.length. For example, with
+            // data.length 6, offset 0 and length 0, all 6 bytes are copied.
+            length = (length <= 0) ? data.length - offset : length;
+            length = (length + offset > data.length) ? data.length - offset : length;
+
+            byte[] temp = new byte[length - offset];
+            for (int i = offset; i < length; i++)
+            {
+                temp[i - offset] = data[i];
+            }
+            // Appends to the end, so position is not affected.
+            this.AddRange(temp);
+        }
+
+        public void writeMultiByte(string writeMultiByte, string charSet)
+        {
+            byte[] bytes = System.Text.Encoding.GetEncoding(charSet).GetBytes(writeMultiByte);
+            WriteData(bytes, bytes.Length);
+        }
+        /// <summary>
+        /// Compresses the whole buffer in place with zlib at the default level. Afterwards position
+        /// is length - 1, not the end.
+        /// </summary>
+        public void compress()
+        {
+            CompressAndUncompress(true);
+        }
+
+        /// <summary>
+        /// Inflates the whole buffer in place and resets position to 0, so the result can be read
+        /// from the start.
+        /// </summary>
+        public void uncompress()
+        {
+            CompressAndUncompress(false);
+        }
+
+
+        //----------------------
+
+        public Endian endian { get { return this._endian; } set { if (this._endian != value) { this.bytes = EndianData(this.length, this.bytes); } this._endian = value; } }
+
+        /// <summary>
+        /// Setting a smaller value truncates the array. Setting an equal or larger value is
+        /// ignored.
+        /// </summary>
+        public int length { get { return this.bytes.Length; } set { if (this.bytes.Length > value) { this.NewBytes(value); } } }
+
+        /// <summary>
+        /// The copy assumes length &gt;= bytes.Length, which is true for every call from AddRange.
+        /// A smaller size from the length setter makes CopyTo throw ArgumentException.
+        /// </summary>
+        private void NewBytes(int length)
+        {
+            byte[] temp = new byte[length];
+            if (length > 0) { this.bytes.CopyTo(temp, 0); }
+            this.bytes = temp;
+        }
+
+        /// <summary>
+        /// Grows the array by byteValue.Length and copies the new bytes after the old end. Each
+        /// append reallocates, so many small writes cost time proportional to the square of the
+        /// total size.
+        /// </summary>
+        private void AddRange(byte[] byteValue)
+        {
+            int valueLength = this.length;
+            this.NewBytes(valueLength + byteValue.Length);
+            for (int i = 0; i < byteValue.Length; i++)
+            {
+                this.bytes[i + valueLength] = byteValue[i];
+            }
+        }
+
+        private void WriteData(byte[] byteValue, int length)
+        {
+            // Only length bytes are taken from byteValue through EndianData. For a 2-byte short
+            // this swaps the two bytes.
+            if (this._endian != Endian.BIG_ENDIAN) { byteValue = EndianData(length, byteValue); }
+            this.AddRange(byteValue);
+        }
+
+        /// <summary>
+        /// offset is the size minus one. The check position + offset &lt; bt.Length makes sure the
+        /// last needed byte exists.
+        /// </summary>
+        private int ReadData(int offset, ValueType type)
+        {
+            byte[] bt = this.bytes;
+            int i = 0;
+            if (this.position + offset < bt.Length)
+            {
+                int endPosition = 0;
+                // In little-endian mode the bytes at position..position+offset are copied in
+                // reverse into a new array. The value is then read from index 0 of that array,
+                // which is why endPosition stays 0.
+                if (this._endian != Endian.BIG_ENDIAN) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
+                else { endPosition = this.position; }
+                switch (type)
+                {
+                    case ValueType.BYTE:
+                        i = Convert.ToByte(bt[endPosition]);
+                        break;
+                    case ValueType.SHORT:
+                        i = BitConverter.ToInt16(bt, endPosition);
+                        break;
+                    case ValueType.INT:
+                        i = BitConverter.ToInt32(bt, endPosition);
+                        break;
+                    default:
+                        return i;
+                }
+                // Advances by the value's full size, for example 4 for an int.
+                this.position += offset + 1;
+            }
+            return i;
+        }
+
+        /// <summary>
+        /// Same as ReadData but unsigned. It returns 0 and leaves position unchanged when there is
+        /// too little data.
+        /// </summary>
+        private uint UReadData(int offset, ValueType type)
+        {
+            byte[] bt = this.bytes;
+            uint i = 0;
+            if (this.position + offset < bt.Length)
+            {
+                int endPosition = 0;
+                if (this._endian != Endian.BIG_ENDIAN) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
+                else { endPosition = this.position; }
+                switch (type)
+                {
+                    case ValueType.SHORT:
+                        i = BitConverter.ToUInt16(bt, endPosition);
+                        break;
+                    case ValueType.INT:
+                        i = BitConverter.ToUInt32(bt, endPosition);
+                        break;
+                    case ValueType.BYTE:
+                        i = Convert.ToByte(bt[endPosition]);
+                        break;
+                    default:
+                        return i;
+                }
+                this.position += offset + 1;
+            }
+            return i;
+        }
+
+        /// <summary>
+        /// Reverses each full 4-byte group, so 1 2 3 4 5 6 becomes 4 3 2 1 6 5. The trailing length
+        /// % 4 bytes are reversed as one group. Only the first length bytes are used.
+        /// </summary>
+        private byte[] EndianData(int length, byte[] bytes)
+        {
+            List<byte> list = new List<byte>();
+            int b = length / 4;
+            int r = length % 4;
+            for (int i = 0; i < b; i++)
+            {
+                list.Add(bytes[i * 4 + 3]);
+                list.Add(bytes[i * 4 + 2]);
+                list.Add(bytes[i * 4 + 1]);
+                list.Add(bytes[i * 4 + 0]);
+            }
+            for (int i = 0; i < r; i++)
+            {
+                list.Add(bytes[b * 4 + r - i - 1]);
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>
+        /// Returns the length + 1 bytes from position to position + length, in reverse order. The
+        /// end index is inclusive.
+        /// </summary>
+        public List<byte> Reversal(int position, int length, byte[] bytes)
+        {
+            List<byte> list = new List<byte>();
+            for (int i = position + length; i >= position; i--)
+            {
+                byte val = bytes[i];
+                list.Add(val);
+            }
+            return list;
+        }
+        /// <summary>
+        /// A ZOutputStream made without a level inflates, and one made with a level deflates.
+        /// Either way the whole bytes array is run through it.
+        /// </summary>
+        private void CompressAndUncompress(bool compress)
+        {
+            try
+            {
+                using (var readStream = new MemoryStream(this.bytes))
+                {
+                    var writeStream = new MemoryStream();
+
+                    ComponentAce.Compression.Libs.zlib.ZOutputStream compressStream;
+                    if (!compress)
+                    {
+                        compressStream = new ComponentAce.Compression.Libs.zlib.ZOutputStream(writeStream);
+                    }
+                    else
+                    {
+                        compressStream = new ComponentAce.Compression.Libs.zlib.ZOutputStream(writeStream, ComponentAce.Compression.Libs.zlib.zlibConst.Z_DEFAULT_COMPRESSION);
+                    }
+                    CopyStream(readStream, compressStream);
+                    // Closing the zlib stream flushes its last block into writeStream. It must
+                    // come before ToArray, or the output is cut short. ToArray still works after a
+                    // MemoryStream is closed.
+                    compressStream.Close();
+                    writeStream.Close();
+                    this.bytes = writeStream.ToArray();
+                }
+            }
+            catch (Exception)
+            {
+                InterClientEvent.debug("Error---> ZOutput");
+            }
+            if (compress) { this.position = this.length - 1; }
+            else { this.position = 0; }
+        }
+
+        /// <summary>
+        /// A static form of CompressAndUncompress that works on a plain array and returns a new
+        /// one. It throws instead of logging.
+        /// </summary>
+        public static byte[] ZOutput(byte[] _bytes, bool compress)
+        {
+            using (var readStream = new MemoryStream(_bytes))
+            {
+                var writeStream = new MemoryStream();
+
+                ComponentAce.Compression.Libs.zlib.ZOutputStream compressStream;
+                if (!compress)
+                {
+                    compressStream = new ComponentAce.Compression.Libs.zlib.ZOutputStream(writeStream);
+                }
+                else
+                {
+                    compressStream = new ComponentAce.Compression.Libs.zlib.ZOutputStream(writeStream, ComponentAce.Compression.Libs.zlib.zlibConst.Z_DEFAULT_COMPRESSION);
+                }
+                CopyStream(readStream, compressStream);
+                compressStream.Close();
+                writeStream.Close();
+                _bytes = writeStream.ToArray();
+            }
+            return _bytes;
+        }
+
+        /// <summary>
+        /// Copies in blocks of 4 KB until Read returns 0.
+        /// </summary>
+        private static void CopyStream(Stream input, Stream output)
+        {
+            int streamSize = 1024 * 4;
+            byte[] data = new byte[streamSize];
+            while (true)
+            {
+                int closesstream = input.Read(data, 0, data.Length);
+                if (closesstream <= 0) break;
+                output.Write(data, 0, closesstream);
+            }
+        }
+    }
+}
