@@ -5,6 +5,12 @@ using System.IO;
 
 namespace InterMsg
 {
+    public enum Endian
+    {
+        BIG_ENDIAN,
+        LITTLE_ENDIAN,
+    }
+
     /// <summary>
     /// A growable byte buffer with a single read cursor, position. Writes always append at the end
     /// and ignore position. Reads advance position. The byte order applies to both reads and
@@ -12,7 +18,13 @@ namespace InterMsg
     /// </summary>
     public class ByteArray
     {
-        
+        private enum ValueType
+        {
+            BYTE,
+            SHORT,
+            INT,
+        }
+
         /// <summary>
         /// Public and replaced wholesale on every append and resize, so holding a reference to the
         /// old array will not see later writes.
@@ -44,9 +56,8 @@ namespace InterMsg
             }
             set
             {
-                // The length setter only shrinks. Setting it to index + 1 past the end leaves the
-                // array as it is, and the assignment then throws IndexOutOfRangeException. A
-                // negative index is silently ignored.
+                // Setting past the end grows the array to index + 1. A negative index is silently
+                // ignored.
                 if (index >= this.length) { this.length = index + 1; }
                 if (index >= 0) { this.bytes[index] = value; }
             }
@@ -99,7 +110,7 @@ namespace InterMsg
             while (length > 0)
             {
                 byte item = bytes[this.position + offset];
-                temp[offset] = item;
+                temp[temp.Length - length] = item;
                 offset++;
                 length--;
             }
@@ -180,10 +191,10 @@ namespace InterMsg
             length = (length <= 0) ? data.length - offset : length;
             length = (length + offset > data.length) ? data.length - offset : length;
 
-            byte[] temp = new byte[length - offset];
-            for (int i = offset; i < length; i++)
+            byte[] temp = new byte[length];
+            for (int i = 0; i < length; i++)
             {
-                temp[i - offset] = data[i];
+                temp[i] = data[i + offset];
             }
             // Appends to the end, so position is not affected.
             this.AddRange(temp);
@@ -218,19 +229,17 @@ namespace InterMsg
         public Endian endian { get { return this._endian; } set { if (this._endian != value) { this.bytes = EndianData(this.length, this.bytes); } this._endian = value; } }
 
         /// <summary>
-        /// Setting a smaller value truncates the array. Setting an equal or larger value is
-        /// ignored.
+        /// Setting a smaller value truncates the array, and a larger one pads it with zeros.
         /// </summary>
-        public int length { get { return this.bytes.Length; } set { if (this.bytes.Length > value) { this.NewBytes(value); } } }
+        public int length { get { return this.bytes.Length; } set { if (this.bytes.Length != value) { this.NewBytes(value); } } }
 
         /// <summary>
-        /// The copy assumes length &gt;= bytes.Length, which is true for every call from AddRange.
-        /// A smaller size from the length setter makes CopyTo throw ArgumentException.
+        /// Copies as many of the old bytes as fit into the new size.
         /// </summary>
         private void NewBytes(int length)
         {
             byte[] temp = new byte[length];
-            if (length > 0) { this.bytes.CopyTo(temp, 0); }
+            if (length > 0) { Array.Copy(this.bytes, temp, Math.Min(length, this.bytes.Length)); }
             this.bytes = temp;
         }
 

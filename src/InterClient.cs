@@ -14,16 +14,16 @@ namespace InterMsg
 		/// </summary>
 		private string tip_make_equip_base_adv_for_luck_weapon(
 			string useColor, string domain, int _value, int _add,
-			string unit = "", int plus = 0, int washadd = 0)
+			string unit = "", int plus = 0, int washadd = 0, string valueColor = null)
 		{
 			string show = "";
 			if (_value + _add >= 0) {
 				show = makespan(useColor, domain + ": ");
 				if (_add >= 0) {
-					show += makespan("i_value_add",
+					show += makespan(valueColor ?? "i_value_add",
 						string.Concat("+", _value + _add, unit));
 				} else {
-					show += makespan(useColor,
+					show += makespan(valueColor ?? useColor,
 						string.Concat("+", _value, unit));
 				}
 
@@ -36,9 +36,9 @@ namespace InterMsg
 			return show;
 		}
 
-		private string tip_make_equipment_base_adv(
+		private string tip_make_equip_base_adv(
 			string useColor, string domain, int _value, int _add,
-			string unit = "", int plus = 0, int washadd = 0)
+			string unit = "", int plus = 0, int washadd = 0, string valueColor = null)
 		{
 			string show = "";
 			// Only a strictly positive total is shown, so zero stats add nothing to the tooltip. A
@@ -47,12 +47,12 @@ namespace InterMsg
 			if (_value + _add > 0) {
 				show = makespan(useColor, domain + ": ");
 				if (_add > 0) {
-					show += makespan(useColor,
+					show += makespan(valueColor ?? useColor,
 						string.Concat("+", _value, unit));
 					show += makespan("f29e0e",
 						string.Concat("(+", _add, unit, ")"));
 				} else {
-					show += makespan(useColor,
+					show += makespan(valueColor ?? useColor,
 						string.Concat("+", _value, unit));
 				}
 
@@ -415,14 +415,13 @@ namespace InterMsg
 						show += tip;
 					}
 				}
-				// Integer division runs before the *100, so any anti-magic value below
-				// mMaxMagicAnti rounds to 0% and the row is hidden. For example, 3 / 10 * 100 = 0.
+				// Anti-magic is shown as a percent of mMaxMagicAnti; for example 3 of 10 shows 30%.
 				// mMaxMagicAnti must not be zero.
 				tip = tip_make_equip_base_adv_contrastColor(
 					PromptString.cColorValueBaseNew, PromptString.cItemTipMDodge,
-					item_define.mAntiMagic / mMaxMagicAnti * 100, 0,
-					item_define_contrast.mAntiMagic / mMaxMagicAnti * 100, "%",
-					get_equip_plus_attr(item, item_define, "AntiMagic") / mMaxMagicAnti * 100, 0);
+					item_define.mAntiMagic * 100 / mMaxMagicAnti, 0,
+					item_define_contrast.mAntiMagic * 100 / mMaxMagicAnti, "%",
+					get_equip_plus_attr(item, item_define, "AntiMagic") * 100 / mMaxMagicAnti, 0);
 				if (tip.Length > 0) {
 					if (show.Length > 0)
 						show += "<br>";
@@ -625,7 +624,7 @@ namespace InterMsg
 				}
 				tip = tip_make_equip_base_adv(
 					PromptString.cColorValueBaseNew, PromptString.cItemTipMDodge,
-					item_define.mAntiMagic / mMaxMagicAnti * 100, 0, "%", get_equip_plus_attr(item, item_define, "AntiMagic") / mMaxMagicAnti * 100, 0);
+					item_define.mAntiMagic * 100 / mMaxMagicAnti, 0, "%", get_equip_plus_attr(item, item_define, "AntiMagic") * 100 / mMaxMagicAnti, 0);
 				if (tip.Length > 0) {
 					if (show.Length > 0)
 						show += "<br>";
@@ -688,9 +687,9 @@ namespace InterMsg
 					(InterItemExtraInfo.ExtraType)pair.Key;
 				InterItemExtraInfo.ExtraType m = 
 					InterItemExtraInfo.GetMappingType(type);
-				// Types that map to NULL are skipped. This includes the partner half of a range,
+				// Types that map to Null are skipped. This includes the partner half of a range,
 				// so each range is listed once.
-				if (m != InterItemExtraInfo.ExtraType.NULL)
+				if (m != InterItemExtraInfo.ExtraType.Null)
 				{
 					float temp1 = 0.0f, temp2 = 0.0f;
 					if (InterItemExtraInfo.TypeUnitIsPer(type)) {
@@ -702,14 +701,14 @@ namespace InterMsg
 						value1 = pair.Value;
 					}
 
+					// A missing partner leaves partner null; the ContainsKey checks below show "-?".
+					string partner;
+					item.mExtraAttr.TryGetValue((int)m, out partner);
 					if (InterItemExtraInfo.TypeUnitIsPer(m)) {
-						// This indexer throws when m is missing from the dictionary, even though
-						// the ContainsKey check below allows for that case, so it is only safe
-						// when the partner key is present.
-						if (float.TryParse(item.mExtraAttr[(int)m], out temp2))
+						if (float.TryParse(partner, out temp2))
 							value2 = (temp2/10f).ToString() + "%";
 					} else {
-						value2 = item.mExtraAttr[(int)m];
+						value2 = partner;
 					}
 
 					// Main attributes are gathered in one colour and listed before all the others,

@@ -122,7 +122,7 @@ namespace InterMsg
                 {ExtraType.MagicAtkMax,"最大魔攻"},
                 {ExtraType.TaoistAtkMax,"最大道攻"},
                 {ExtraType.PhyDefMax,"最大物防"},
-                {ExtraType.MagicDefMax,"最大物防"},
+                {ExtraType.MagicDefMax,"最大魔防"},
             };
         /// <summary>
         /// Short display names, same keys as ExtraTypeName, so the same Null rule applies. Life,
@@ -150,7 +150,7 @@ namespace InterMsg
                 {ExtraType.MagicAtkMax,"最大魔攻"},
                 {ExtraType.TaoistAtkMax,"最大道攻"},
                 {ExtraType.PhyDefMax,"最大物防"},
-                {ExtraType.MagicDefMax,"最大物防"},
+                {ExtraType.MagicDefMax,"最大魔防"},
             };
         #endregion
         /// <summary>

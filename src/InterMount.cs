@@ -1,0 +1,6 @@
+namespace InterMsg
+{
+    public class InterMount
+    {
+    }
+}
