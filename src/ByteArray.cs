@@ -13,8 +13,8 @@ namespace InterMsg
 
     /// <summary>
     /// A growable byte buffer with a single read cursor, position. Writes always append at the end
-    /// and ignore position. Reads advance position. The byte order applies to both reads and
-    /// writes, and big endian is the default.
+    /// and ignore position. Reads advance position. The byte order applies to numbers, both read
+    /// and written, and big endian is the default.
     /// </summary>
     public class ByteArray
     {
@@ -126,9 +126,8 @@ namespace InterMsg
         {
             byte[] bytes = this.bytes;
             length = (length + this.position > this.length) ? this.length - this.position : length;
-            // In little-endian mode the whole buffer is reordered in groups of four before
-            // decoding. This matches writeMultiByte, which reorders the encoded text the same way.
-            if (this._endian != Endian.BIG_ENDIAN) { bytes = EndianData(this.length, this.bytes); }
+            // Text has no byte order, so it is decoded as it stands in either mode, as
+            // writeMultiByte stores it.
             string value = System.Text.Encoding.GetEncoding(charSet).GetString(bytes, this.position, length);
             this.position += length;
             return value;
@@ -156,7 +155,7 @@ namespace InterMsg
         public void writeShort(int num)
         {
             // BitConverter yields bytes in the machine's own order, which is little endian on
-            // common .NET hosts. WriteData reorders them only when the buffer is not big endian.
+            // common .NET hosts. WriteData reorders them when the buffer's order differs from it.
             WriteData(BitConverter.GetBytes((short)num), 2);
         }
 
@@ -203,7 +202,7 @@ namespace InterMsg
         public void writeMultiByte(string writeMultiByte, string charSet)
         {
             byte[] bytes = System.Text.Encoding.GetEncoding(charSet).GetBytes(writeMultiByte);
-            WriteData(bytes, bytes.Length);
+            this.AddRange(bytes);
         }
         /// <summary>
         /// Compresses the whole buffer in place with zlib at the default level. Afterwards position
@@ -216,7 +215,8 @@ namespace InterMsg
 
         /// <summary>
         /// Inflates the whole buffer in place and resets position to 0, so the result can be read
-        /// from the start.
+        /// from the start. Data that is not zlib throws and leaves the buffer and position as they
+        /// were.
         /// </summary>
         public void uncompress()
         {
@@ -226,7 +226,10 @@ namespace InterMsg
 
         //----------------------
 
-        public Endian endian { get { return this._endian; } set { if (this._endian != value) { this.bytes = EndianData(this.length, this.bytes); } this._endian = value; } }
+        /// <summary>
+        /// Applies to later reads and writes; the bytes already in the buffer stay as they are.
+        /// </summary>
+        public Endian endian { get { return this._endian; } set { this._endian = value; } }
 
         /// <summary>
         /// Setting a smaller value truncates the array, and a larger one pads it with zeros.
@@ -262,7 +265,7 @@ namespace InterMsg
         {
             // Only length bytes are taken from byteValue through EndianData. For a 2-byte short
             // this swaps the two bytes.
-            if (this._endian != Endian.BIG_ENDIAN) { byteValue = EndianData(length, byteValue); }
+            if ((this._endian == Endian.BIG_ENDIAN) == BitConverter.IsLittleEndian) { byteValue = EndianData(length, byteValue); }
             this.AddRange(byteValue);
         }
 
@@ -277,10 +280,10 @@ namespace InterMsg
             if (this.position + offset < bt.Length)
             {
                 int endPosition = 0;
-                // In little-endian mode the bytes at position..position+offset are copied in
-                // reverse into a new array. The value is then read from index 0 of that array,
-                // which is why endPosition stays 0.
-                if (this._endian != Endian.BIG_ENDIAN) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
+                // When the buffer's order differs from the machine's, the bytes at
+                // position..position+offset are copied in reverse into a new array. The value is
+                // then read from index 0 of that array, which is why endPosition stays 0.
+                if ((this._endian == Endian.BIG_ENDIAN) == BitConverter.IsLittleEndian) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
                 else { endPosition = this.position; }
                 switch (type)
                 {
@@ -313,7 +316,7 @@ namespace InterMsg
             if (this.position + offset < bt.Length)
             {
                 int endPosition = 0;
-                if (this._endian != Endian.BIG_ENDIAN) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
+                if ((this._endian == Endian.BIG_ENDIAN) == BitConverter.IsLittleEndian) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
                 else { endPosition = this.position; }
                 switch (type)
                 {
@@ -404,6 +407,7 @@ namespace InterMsg
             catch (Exception)
             {
                 InterClientEvent.debug("Error---> ZOutput");
+                throw;
             }
             if (compress) { this.position = this.length - 1; }
             else { this.position = 0; }
@@ -411,7 +415,7 @@ namespace InterMsg
 
         /// <summary>
         /// A static form of CompressAndUncompress that works on a plain array and returns a new
-        /// one. It throws instead of logging.
+        /// one. It throws without logging.
         /// </summary>
         public static byte[] ZOutput(byte[] _bytes, bool compress)
         {

@@ -13,7 +13,8 @@ namespace InterMsg.Tests
         {
             ByteArray ba = new ByteArray();
             ba.endian = endian;
-            // 8 bytes of text first: in little-endian mode text is reordered in groups of four.
+            // Text after one byte, so it does not start on a multiple of four.
+            ba.writeByte(7);
             ba.writeMultiByte("装备ab", "utf-8");
             ba.writeInt(-123456);
             ba.writeUnsignedInt(4000000000);
@@ -21,6 +22,7 @@ namespace InterMsg.Tests
             ba.writeShort(65535);
             ba.writeByte(200);
 
+            Assert.Equal(7, ba.readByte());
             Assert.Equal("装备ab", ba.readMultiByte(8, "utf-8"));
             Assert.Equal(-123456, ba.readInt());
             Assert.Equal(4000000000u, ba.readUnsignedInt());
@@ -30,6 +32,23 @@ namespace InterMsg.Tests
             // Nothing left: 0, and the cursor stays.
             Assert.Equal(0, ba.readInt());
             Assert.Equal(ba.length, ba.position);
+        }
+
+        [Fact]
+        public void ByteOrderSetsTheLayoutOfLaterNumbersOnly()
+        {
+            ByteArray ba = new ByteArray();
+            ba.writeInt(0x01020304);
+            ba.endian = Endian.LITTLE_ENDIAN;
+            ba.writeShort(0x0506);
+            ba.writeMultiByte("ab", "utf-8");
+            Assert.Equal(new byte[] { 1, 2, 3, 4, 6, 5, 97, 98 }, ba.bytes);
+
+            ByteArray received = new byte[] { 7, 0, 1, 2, 0, 0, 0 };
+            Assert.Equal(7, received.readByte());
+            Assert.Equal(1, received.readShort());
+            received.endian = Endian.LITTLE_ENDIAN;
+            Assert.Equal(2, received.readInt());
         }
 
         [Fact]
@@ -91,9 +110,9 @@ namespace InterMsg.Tests
         {
             ByteArray ba = new byte[] { 1, 2, 3 };
             ba.position = 2;
-            ba.uncompress();
+            Assert.Throws<InvalidDataException>(() => ba.uncompress());
             Assert.Equal(new byte[] { 1, 2, 3 }, ba.bytes);
-            Assert.Equal(0, ba.position);
+            Assert.Equal(2, ba.position);
             Assert.Throws<InvalidDataException>(() => ByteArray.ZOutput(new byte[] { 1, 2, 3 }, false));
         }
     }

@@ -73,6 +73,8 @@ namespace InterMsg.Tests
             InterItemDef def = new InterItemDef { mTypeID = Necklace, mAntiMagic = 3 };
             string tip = NewClient().tip_make_equip(new InterItem { mTypeID = Necklace }, def, null, null, false, -1);
             Assert.Equal(Span("i_value_base_new", "魔法躲避: ") + Span("i_value_base_new", "+30%"), tip);
+            tip = NewClient().tip_make_equip(new InterItem { mTypeID = Necklace }, def, new InterItem(), new InterItemDef(), true, -1);
+            Assert.Contains(Span("00ff00", "+30%"), tip);
         }
 
         [Fact]
