@@ -69,9 +69,9 @@ namespace InterMsg
         /// </summary>
         public static implicit operator ByteArray(byte[] bytes)
         {
-            ByteArray mo = new ByteArray();
-            mo.bytes = bytes;
-            return mo;
+            ByteArray byteArray = new ByteArray();
+            byteArray.bytes = bytes;
+            return byteArray;
         }
 
         public int readShort()
@@ -109,8 +109,7 @@ namespace InterMsg
             byte[] temp = new byte[length];
             while (length > 0)
             {
-                byte item = bytes[this.position + offset];
-                temp[temp.Length - length] = item;
+                temp[temp.Length - length] = bytes[this.position + offset];
                 offset++;
                 length--;
             }
@@ -124,11 +123,10 @@ namespace InterMsg
         /// </summary>
         public string readMultiByte(int length, string charSet)
         {
-            byte[] bytes = this.bytes;
             length = (length + this.position > this.length) ? this.length - this.position : length;
             // Text has no byte order, so it is decoded as it stands in either mode, as
             // writeMultiByte stores it.
-            string value = System.Text.Encoding.GetEncoding(charSet).GetString(bytes, this.position, length);
+            string value = System.Text.Encoding.GetEncoding(charSet).GetString(this.bytes, this.position, length);
             this.position += length;
             return value;
         }
@@ -199,9 +197,9 @@ namespace InterMsg
             this.AddRange(temp);
         }
 
-        public void writeMultiByte(string writeMultiByte, string charSet)
+        public void writeMultiByte(string value, string charSet)
         {
-            byte[] bytes = System.Text.Encoding.GetEncoding(charSet).GetBytes(writeMultiByte);
+            byte[] bytes = System.Text.Encoding.GetEncoding(charSet).GetBytes(value);
             this.AddRange(bytes);
         }
         /// <summary>
@@ -279,22 +277,22 @@ namespace InterMsg
             int i = 0;
             if (this.position + offset < bt.Length)
             {
-                int endPosition = 0;
+                int readIndex = 0;
                 // When the buffer's order differs from the machine's, the bytes at
                 // position..position+offset are copied in reverse into a new array. The value is
-                // then read from index 0 of that array, which is why endPosition stays 0.
+                // then read from index 0 of that array, which is why readIndex stays 0.
                 if ((this._endian == Endian.BIG_ENDIAN) == BitConverter.IsLittleEndian) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
-                else { endPosition = this.position; }
+                else { readIndex = this.position; }
                 switch (type)
                 {
                     case ValueType.BYTE:
-                        i = Convert.ToByte(bt[endPosition]);
+                        i = bt[readIndex];
                         break;
                     case ValueType.SHORT:
-                        i = BitConverter.ToInt16(bt, endPosition);
+                        i = BitConverter.ToInt16(bt, readIndex);
                         break;
                     case ValueType.INT:
-                        i = BitConverter.ToInt32(bt, endPosition);
+                        i = BitConverter.ToInt32(bt, readIndex);
                         break;
                     default:
                         return i;
@@ -315,19 +313,19 @@ namespace InterMsg
             uint i = 0;
             if (this.position + offset < bt.Length)
             {
-                int endPosition = 0;
+                int readIndex = 0;
                 if ((this._endian == Endian.BIG_ENDIAN) == BitConverter.IsLittleEndian) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
-                else { endPosition = this.position; }
+                else { readIndex = this.position; }
                 switch (type)
                 {
                     case ValueType.SHORT:
-                        i = BitConverter.ToUInt16(bt, endPosition);
+                        i = BitConverter.ToUInt16(bt, readIndex);
                         break;
                     case ValueType.INT:
-                        i = BitConverter.ToUInt32(bt, endPosition);
+                        i = BitConverter.ToUInt32(bt, readIndex);
                         break;
                     case ValueType.BYTE:
-                        i = Convert.ToByte(bt[endPosition]);
+                        i = bt[readIndex];
                         break;
                     default:
                         return i;
@@ -369,8 +367,7 @@ namespace InterMsg
             List<byte> list = new List<byte>();
             for (int i = position + length; i >= position; i--)
             {
-                byte val = bytes[i];
-                list.Add(val);
+                list.Add(bytes[i]);
             }
             return list;
         }
@@ -449,9 +446,9 @@ namespace InterMsg
             byte[] data = new byte[streamSize];
             while (true)
             {
-                int closesstream = input.Read(data, 0, data.Length);
-                if (closesstream <= 0) break;
-                output.Write(data, 0, closesstream);
+                int readCount = input.Read(data, 0, data.Length);
+                if (readCount <= 0) break;
+                output.Write(data, 0, readCount);
             }
         }
     }
