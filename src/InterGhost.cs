@@ -122,7 +122,6 @@ namespace InterMsg
         public int DDX()
         {
             if (this.mHide) return -10000;
-            int maxLevel = 0;
             // Looks at status ids 0 to 36. The keys must be boxed ints, because ContainsKey with
             // an int will not match other key types. Every stored value must be an InterStatus, or
             // the cast gives null and reading dura throws.
@@ -132,10 +131,9 @@ namespace InterMsg
                 {
                     var status = this.mStatus[i] as InterStatus;
                     // Only a status with a duration above 0 counts as active.
-                    if (status.dura > maxLevel)
+                    if (status.dura > 0)
                     {
-                        var etype = (StatusType)(i);
-                        switch (etype)
+                        switch ((StatusType)i)
                         {
                             case StatusType.Hide:
                                 if (this.mType != InterGhost.GHOST_TYPE_THIS)
@@ -159,16 +157,14 @@ namespace InterMsg
         public int DDY()
         {
             if (this.mHide) return -10000;
-            int maxLevel = 0;
             for (int i = 0; i < 37; i++)
             {
                 if (this.mStatus.ContainsKey(i))
                 {
                     var status = this.mStatus[i] as InterStatus;
-                    if (status.dura > maxLevel)
+                    if (status.dura > 0)
                     {
-                        var etype = (StatusType)(i);
-                        switch (etype)
+                        switch ((StatusType)i)
                         {
                             case StatusType.Hide:
                                 if (this.mType != InterGhost.GHOST_TYPE_THIS)
