@@ -160,8 +160,7 @@ namespace InterMsg
         /// </summary>
         public static ExtraType GetMappingType(ExtraType type)
         {
-            ExtraType etype = type;
-            switch (etype)
+            switch (type)
             {
                 case ExtraType.PhyDef:
                     return ExtraType.PhyDefMax;
@@ -195,8 +194,7 @@ namespace InterMsg
         /// </summary>
         public static bool TypeUnitIsPer(ExtraType type)
         {
-            ExtraType etype = type;
-            switch (etype)
+            switch (type)
             {
                 case ExtraType.CriticalStrike:
                 case ExtraType.PhyPenetrate:
@@ -214,8 +212,7 @@ namespace InterMsg
         /// </summary>
         public static bool IsMainAtt(ExtraType extraType,InterItemDef item_define)
         {
-            ExtraType etype = extraType;
-            switch (etype)
+            switch (extraType)
             {
                 // Each case checks only the matching base field on the definition. Negative values
                 // count as present, because the test is only "== 0".
