@@ -19,13 +19,13 @@ namespace InterMsg
 		/// owner, -1 for the main character.
 		/// </summary>
 		public string tip_make_equip(InterItem item, InterItemDef item_define,
-			InterItem item_Icontrast, InterItemDef item_define_contrast,
+			InterItem item_contrast, InterItemDef item_define_contrast,
 			bool ChangeColor, int targetId)
 		{
 			string show = "";
 			string[] tips = {
-				tip_make_equip_ComatEffectiveness(item, item_define, item_Icontrast, item_define_contrast, ChangeColor),
-				tip_make_equip_base(item, item_define, item_Icontrast, item_define_contrast, ChangeColor, targetId),
+				tip_make_equip_ComatEffectiveness(item, item_define, item_contrast, item_define_contrast, ChangeColor),
+				tip_make_equip_base(item, item_define, item_contrast, item_define_contrast, ChangeColor, targetId),
 				tip_make_equip_base_rune(item, item_define),
 				tip_make_ling_hun_suo_lian(item, item_define, targetId),
 				tip_make_equip_ShenQi(item_define),

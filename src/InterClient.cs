@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using InterMsg;
 
 namespace InterMsg
 {
@@ -67,7 +66,7 @@ namespace InterMsg
 			return show;
 		}
 
-		private string tip_make_euqip_base_adv_2_param(
+		private string tip_make_equip_base_adv_2_param(
 			string param1, int value1, string param2, int value2, string param3)
 		{
 			string show = "";
@@ -101,15 +100,15 @@ namespace InterMsg
 		}
 
 		private string tip_make_equip_ComatEffectiveness(InterItem item,
-		InterItemDef item_define, InterItem item_Icontrast,
-		InterItemDef item_contrast, bool ChangeColor)
+		InterItemDef item_define, InterItem item_contrast,
+		InterItemDef item_define_contrast, bool ChangeColor)
 		{
 			string p = "";
 			string show = "";
-			if (ChangeColor && item_Icontrast != null && item_contrast != null) {
+			if (ChangeColor && item_contrast != null && item_define_contrast != null) {
 				p = tip_make_equip_base_Effectiveness(PromptString.cItemTipPower,
 					0, item.mComat_effectiveness,
-					item_Icontrast.mComat_effectiveness, 0, ChangeColor);
+					item_contrast.mComat_effectiveness, 0, ChangeColor);
 				if (p.Length > 0) {
 					if (show.Length > 0)
 						show += "<br>";
@@ -129,7 +128,7 @@ namespace InterMsg
 
 		private string tip_make_equip_base(
 			InterItem item, InterItemDef item_define,
-			InterItem item_Icontrast, InterItemDef item_define_contrast,
+			InterItem item_contrast, InterItemDef item_define_contrast,
 			bool ChangeColor, int targetId)
 		{
 			string show = "";
@@ -234,7 +233,7 @@ namespace InterMsg
 
 			// The comparison branch runs only when both the other item and its definition exist,
 			// because both are read without null checks below.
-			if (ChangeColor && item_Icontrast != null && item_define_contrast != null) {
+			if (ChangeColor && item_contrast != null && item_define_contrast != null) {
 				tip = tip_make_equip_contrastColor(PromptString.cItemTipDC,
 					item_define.mDC, wash_dc,
 					item_define.mDCMax, item.mAddDC + wash_dc_max,
@@ -278,14 +277,14 @@ namespace InterMsg
 					luck = item_define.mLuck + item.mLuck - item_define.mCurse;
 					// The contrast luck is worked out the same way, and is only used for the
 					// unluck comparison, negated so both sides are positive.
-					int lucka = item_define_contrast.mLuck
-						+ item_Icontrast.mLuck
+					int luck_contrast = item_define_contrast.mLuck
+						+ item_contrast.mLuck
 						- item_define_contrast.mCurse;
 					if (luck >= 0) {
 						if (InterItemDef.IsWeapon(item.mTypeID)) {
 							tip = tip_make_equip_base_adv_contrastColor_for_luck_weapon(
 								PromptString.cColorValueAdv,
-								PromptString.cItemTipLuck, luck, 0, item_Icontrast.mLuck,
+								PromptString.cItemTipLuck, luck, 0, item_contrast.mLuck,
 								"", get_equip_plus_attr(item, item_define, "mLuck"), 0);
 							if (tip.Length > 0) {
 								if (show.Length > 0)
@@ -295,7 +294,7 @@ namespace InterMsg
 						} else {
 							tip = tip_make_equip_base_adv_contrastColor(
 								PromptString.cColorValueAdv,
-								PromptString.cItemTipLuck, luck, 0, item_Icontrast.mLuck,
+								PromptString.cItemTipLuck, luck, 0, item_contrast.mLuck,
 								"", get_equip_plus_attr(item, item_define, "mLuck"), 0);
 							if (tip.Length > 0) {
 								if (show.Length > 0)
@@ -307,7 +306,7 @@ namespace InterMsg
 						tip = tip_make_equip_base_adv_contrastColor(
 							PromptString.cColorValueAdv,
 							PromptString.cItemTipUnluck, -luck, 0,
-							-lucka, "", get_equip_plus_attr(item,
+							-luck_contrast, "", get_equip_plus_attr(item,
 							item_define, "mLuck"), 0);
 						if (tip.Length > 0) {
 							if (show.Length > 0)
@@ -386,7 +385,7 @@ namespace InterMsg
 				tip = tip_make_equip_base_adv_contrastColor(
 					PromptString.cColorValueAdv, PromptString.cItemTipAcc,
 					item_define.mAccuracy + item.mPAccuracy, 0,
-					item_define_contrast.mAccuracy + item_Icontrast.mPAccuracy, "",
+					item_define_contrast.mAccuracy + item_contrast.mPAccuracy, "",
 					get_equip_plus_attr(item, item_define, "Accuracy"), 0);
 				if (tip.Length > 0) {
 					if (show.Length > 0)
@@ -396,7 +395,7 @@ namespace InterMsg
 				tip = tip_make_equip_base_adv_contrastColor(
 					PromptString.cColorValueAdv, PromptString.cItemTipDodge,
 					item_define.mDodge + item.mPDodge, 0,
-					item_define_contrast.mDodge + item_Icontrast.mPDodge, "",
+					item_define_contrast.mDodge + item_contrast.mPDodge, "",
 					get_equip_plus_attr(item, item_define, "Dodge"), 0);
 				if (tip.Length > 0) {
 					if (show.Length > 0)
@@ -408,7 +407,7 @@ namespace InterMsg
 				if (item.mCritRate > 0) {
 					tip = tip_make_equip_base_adv_contrastColor(
 						PromptString.cColorValueAdv, PromptString.cItemCriteRate,
-						item.mCritRate, 0, item_Icontrast.mCritRate, "", 0, 0);
+						item.mCritRate, 0, item_contrast.mCritRate, "", 0, 0);
 					if (tip.Length > 0) {
 						if (show.Length > 0)
 							show += "<br>";
@@ -673,8 +672,8 @@ namespace InterMsg
 		{
 			string show = "";
 			string color_show = "";
-			string show_dc = "";
-			string show_mc = "";
+			string show_main = "";
+			string show_other = "";
 			string value1 = "";
 			string value2 = "";
 
@@ -685,11 +684,11 @@ namespace InterMsg
 			{
 				InterItemExtraInfo.ExtraType type = 
 					(InterItemExtraInfo.ExtraType)pair.Key;
-				InterItemExtraInfo.ExtraType m = 
+				InterItemExtraInfo.ExtraType mappingType = 
 					InterItemExtraInfo.GetMappingType(type);
 				// Types that map to Null are skipped. This includes the partner half of a range,
 				// so each range is listed once.
-				if (m != InterItemExtraInfo.ExtraType.Null)
+				if (mappingType != InterItemExtraInfo.ExtraType.Null)
 				{
 					float temp1 = 0.0f, temp2 = 0.0f;
 					if (InterItemExtraInfo.TypeUnitIsPer(type)) {
@@ -703,8 +702,8 @@ namespace InterMsg
 
 					// A missing partner leaves partner null; the ContainsKey checks below show "-?".
 					string partner;
-					item.mExtraAttr.TryGetValue((int)m, out partner);
-					if (InterItemExtraInfo.TypeUnitIsPer(m)) {
+					item.mExtraAttr.TryGetValue((int)mappingType, out partner);
+					if (InterItemExtraInfo.TypeUnitIsPer(mappingType)) {
 						if (float.TryParse(partner, out temp2))
 							value2 = (temp2/10f).ToString() + "%";
 					} else {
@@ -715,32 +714,32 @@ namespace InterMsg
 					// whatever order the dictionary gives.
 					if (InterItemExtraInfo.IsMainAtt(type, item_define))
 					{
-						if (m == type)
+						if (mappingType == type)
 							color_show = "[d80bd6]" + InterItemExtraInfo.ExtraTypeName[type] + ": +" + value1 + "[-]";
-						else if (item.mExtraAttr.ContainsKey((int)m))
+						else if (item.mExtraAttr.ContainsKey((int)mappingType))
 							color_show = "[d80bd6]" + InterItemExtraInfo.ExtraTypeName[type] + ": " + value1 + "-" + value2 + "[-]";
                         else
                             color_show = "[d80bd6]" + InterItemExtraInfo.ExtraTypeName[type] + ": " + value1 + "-?" + "[-]";
 
 						if (color_show.Length > 0) {
-							if (show_dc.Length > 0)
-								show_dc += "<br>";
-							show_dc += color_show;
+							if (show_main.Length > 0)
+								show_main += "<br>";
+							show_main += color_show;
 						}
 					}
 					else
 					{
-						if (m == type)
+						if (mappingType == type)
 							color_show = "[00b1ff]" + InterItemExtraInfo.ExtraTypeName[type] + ": +" + value1 + "[-]";
-						else if (item.mExtraAttr.ContainsKey((int)m))
+						else if (item.mExtraAttr.ContainsKey((int)mappingType))
 							color_show = "[00b1ff]" + InterItemExtraInfo.ExtraTypeName[type] + ": " + value1 + "-" + value2 + "[-]";
                         else
                             color_show = "[00b1ff]" + InterItemExtraInfo.ExtraTypeName[type] + ": " + value1 + "-?" + "[-]";
 
 						if (color_show.Length > 0) {
-							if (show_mc.Length > 0)
-								show_mc += "<br>";
-							show_mc += color_show;
+							if (show_other.Length > 0)
+								show_other += "<br>";
+							show_other += color_show;
 						}
 					}
 				}
@@ -748,9 +747,9 @@ namespace InterMsg
 
 			// The separator is added only when main attributes exist; if there are no other
 			// attributes, it is left trailing at the end.
-			if (show_dc.Length > 0)
-				show_dc += "<br>";
-			show = show_dc + show_mc;
+			if (show_main.Length > 0)
+				show_main += "<br>";
+			show = show_main + show_other;
 			return show;
 		}
 
@@ -821,16 +820,15 @@ namespace InterMsg
             }
 			// The element prefix comes from the thousands digit, so the needed item is shown
 			// tagged with the same element as this chain.
-			string str = "[fcebc6]激活需要:" + LingHunSuoLianGetPre(it.rankAttrFlag) + targetDef.needName + "[-]";
-			return str;
+			return "[fcebc6]激活需要:" + LingHunSuoLianGetPre(it.rankAttrFlag) + targetDef.needName + "[-]";
 		}
 
 		string LingHunSuoLianGetPre(int rankAttrFlag)
 		{
 			// Only the thousands digit picks the element; a flag below 1000 or above 5999 gets no
 			// prefix.
-			int suffix = rankAttrFlag / 1000;
-			switch (suffix)
+			int element = rankAttrFlag / 1000;
+			switch (element)
 			{
 			case 1:
 				return "[FFFF00]金属性[-]";
@@ -912,11 +910,11 @@ namespace InterMsg
 			}
 		}
 
-		string LingHunSuoLianBuildValueStr(int rankAttriFlag, int rankValue)
+		string LingHunSuoLianBuildValueStr(int rankAttrFlag, int rankValue)
 		{
 			// The element digit is stripped here too, so 3105 and 1105 format the same way.
-			rankAttriFlag %= 1000;
-			switch (rankAttriFlag)
+			rankAttrFlag %= 1000;
+			switch (rankAttrFlag)
 			{
 			case 101: // 物魔道攻击上限
 			case 102: // 物魔道攻击下限
@@ -938,12 +936,11 @@ namespace InterMsg
 				// shows as "5%", and anything else keeps two places, so 55 shows as "5.50%".
 				if (rankValue % 10 == 0)
 				{
-					float value = (float)rankValue / 10.0f;
-                    return value.ToString("#0") + "%";
+                    return (rankValue / 10.0f).ToString("#0") + "%";
 				}
 				else
 				{
-                    return ((float)rankValue / 10.0f).ToString("#0.00") + "%";
+                    return (rankValue / 10.0f).ToString("#0.00") + "%";
 				}
 			default:
 				// Codes outside 101 to 116 are shown as the raw integer with no percent.
