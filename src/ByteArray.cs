@@ -230,6 +230,11 @@ namespace InterMsg
         public Endian endian { get { return this._endian; } set { this._endian = value; } }
 
         /// <summary>
+        /// True when the buffer's byte order differs from the machine's, so numbers are reversed.
+        /// </summary>
+        private bool ReorderNumbers { get { return (this._endian == Endian.BIG_ENDIAN) == BitConverter.IsLittleEndian; } }
+
+        /// <summary>
         /// Setting a smaller value truncates the array, and a larger one pads it with zeros.
         /// </summary>
         public int length { get { return this.bytes.Length; } set { if (this.bytes.Length != value) { this.NewBytes(value); } } }
@@ -263,7 +268,7 @@ namespace InterMsg
         {
             // Only length bytes are taken from byteValue through EndianData. For a 2-byte short
             // this swaps the two bytes.
-            if ((this._endian == Endian.BIG_ENDIAN) == BitConverter.IsLittleEndian) { byteValue = EndianData(length, byteValue); }
+            if (this.ReorderNumbers) { byteValue = EndianData(length, byteValue); }
             this.AddRange(byteValue);
         }
 
@@ -281,7 +286,7 @@ namespace InterMsg
                 // When the buffer's order differs from the machine's, the bytes at
                 // position..position+offset are copied in reverse into a new array. The value is
                 // then read from index 0 of that array, which is why readIndex stays 0.
-                if ((this._endian == Endian.BIG_ENDIAN) == BitConverter.IsLittleEndian) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
+                if (this.ReorderNumbers) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
                 else { readIndex = this.position; }
                 switch (type)
                 {
@@ -314,7 +319,7 @@ namespace InterMsg
             if (this.position + offset < bt.Length)
             {
                 int readIndex = 0;
-                if ((this._endian == Endian.BIG_ENDIAN) == BitConverter.IsLittleEndian) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
+                if (this.ReorderNumbers) { bt = Reversal(this.position, offset, this.bytes).ToArray(); }
                 else { readIndex = this.position; }
                 switch (type)
                 {
